@@ -72,12 +72,11 @@ namespace SetPath
                 } 
                 else 
                 {
-                    // Substring match on the whole PATH string, so an entry that merely contains
-                    // this folder name also counts as present. Returning here also skips setting
-                    // JALLEFEN below.
-                    if (path.Contains(directory + "bin"))
+                    // Whole ';'-separated entries are compared, so an entry that merely contains
+                    // this folder name doesn't count as present. JALLEFEN below is set either way.
+                    if (path.Split(';').Contains(directory + "bin"))
                     {
-                        return;                // already added the directory to the path
+                        // already added the directory to the path
                     }
                     else
                     {
@@ -109,7 +108,7 @@ namespace SetPath
             }
             finally
             {
-                // Runs on every path, including the early return, so the base installer's own
+                // Runs on every path, including a swallowed failure, so the base installer's own
                 // steps always run.
                 base.Install(stateSaver);
             }

@@ -19,6 +19,12 @@ namespace SetPath.Tests
                 return key == null ? null : (string)key.GetValue(name);
         }
 
+        static void SetUser(string name, string value)
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Environment"))
+                key.SetValue(name, value);
+        }
+
         static Installer1 InstallerFor(string targetDir)
         {
             return new Installer1 { Context = new InstallContext(null, new[] { "targetDir=" + targetDir }) };
@@ -42,10 +48,23 @@ namespace SetPath.Tests
         [Fact]
         public void InstallPutsTheBinFolderInFrontOfAnExistingPath()
         {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Environment"))
-                key.SetValue("path", "/old/bin");
+            SetUser("path", "/old/bin");
             InstallerFor("/opt/app/").Install(new Hashtable());
             Assert.Equal("/opt/app/bin;/old/bin", User("path"));
+        }
+
+        [Fact]
+        public void OnlyAWholePathEntryCountsAsAlreadyThereAndJallefenIsSetEitherWay()
+        {
+            SetUser("path", "/opt/new/bin;/opt/app/bin");
+            SetUser("JALLEFEN", "/opt/new/");
+            InstallerFor("/opt/app/").Install(new Hashtable());
+            Assert.Equal("/opt/new/bin;/opt/app/bin", User("path"));
+            Assert.Equal("/opt/app/", User("JALLEFEN"));
+
+            SetUser("path", "/opt/app/bin2;/usr/bin");
+            InstallerFor("/opt/app/").Install(new Hashtable());
+            Assert.Equal("/opt/app/bin;/opt/app/bin2;/usr/bin", User("path"));
         }
 
         [Fact]
