@@ -122,14 +122,16 @@ namespace SetPath
             //code for writing 'fileContents' to fileName
             try 
             {
-                // The stream is left open if an exception is thrown before the writer is closed;
-                // FileMode.Create overwrites an existing file.
-                System.IO.FileStream fileStream =
-                new System.IO.FileStream(fileName, System.IO.FileMode.Create);
+                // The stream is closed even if a write throws; FileMode.Create overwrites an
+                // existing file.
+                using (System.IO.FileStream fileStream =
+                new System.IO.FileStream(fileName, System.IO.FileMode.Create))
+                {
                 System.IO.StreamWriter streamWriter =
                 new System.IO.StreamWriter(fileStream);
                 streamWriter.WriteLine(fileContents);
                 streamWriter.Close();
+                }
             } 
             catch (System.Exception exception) 
             {
